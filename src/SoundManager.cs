@@ -58,12 +58,14 @@ public class SoundManager : MonoBehaviour
 
     public void SetMusicVolume(float value)
     {
-
+        float musicVolume = Mathf.Clamp(value, 0, 1);
+        titleBGM.volume = musicVolume;
+        levelBGM.volume = musicVolume;
     }
 
     public void SetFXVolume(float value)
     {
-
+        SoundVol = Mathf.Clamp(value, 0, 1);
     }
 
 }

@@ -11,12 +11,12 @@ public class TogglePhotos : MonoBehaviour
 
     void OnEnable()
     {
-        InteractiveObject.togglePhoto += PhotoToggle;
+        InteractiveObject.togglePhoto += PhotoUI;
     }
 
     void OnDisable()
     {
-        InteractiveObject.togglePhoto -= PhotoToggle;
+        InteractiveObject.togglePhoto -= PhotoUI;
     }
 
     void Start()
