@@ -104,7 +104,7 @@ public static class Scenes
     /// A flat grid of 6 by 6 tiles ij at (2i, 0, 2j); the snake starts on tile 00 heading +Z, over a
     /// Regenerate (02), an ExtraLife (03) and a Death spike (05). A right turn at 01 leads to the key
     /// (21) and a rot+90X plate around tile 51; a left turn at 31 to an Invert Controls zone (32) and
-    /// the exit door (34).
+    /// the exit door (34); a left turn at 11 to a rot+-90Xpo plate (13).
     /// </summary>
     static void Level(float seconds)
     {
@@ -135,6 +135,7 @@ public static class Scenes
         Item("InvertZone", "Invert Controls", level.transform, 3, 2);
         var door = Item("Door", "Door", level.transform, 3, 4);
         door.GetComponent<BoxCollider>().enabled = false;
+        Item("TipPlate", "rot+-90Xpo", level.transform, 1, 3);
         var plate = Make("RotationPlate", level.transform, 10, 0, 2, "rot+90X");
         plate.AddComponent<BoxCollider>().size = new Vector3(1.8f, 1.8f, 1.8f);
 

@@ -140,15 +140,16 @@ public class GameTests
     public void DeathWithLivesLeftOffersARestartThatKeepsTheLives()
     {
         var gameMan = World.NewGame();
+        gameMan.lives = 5;
         Host.Run(2.8f);
         Assert.True(gameMan.deathHasOccurred);
         Assert.Equal(2, World.Get<UIManager>("UIManager").deathState);
         Assert.True(Host.Find("DeathMenu").activeSelf);
-        Assert.Equal(3, gameMan.lives);
+        Assert.Equal(5, gameMan.lives);
         World.Tap(KeyCode.Y);
         Host.Run(0.2f);
         Assert.NotSame(gameMan, World.Get<GameManager>("GameMan"));
-        Assert.Equal(3, World.Get<GameManager>("GameMan").lives);
+        Assert.Equal(5, World.Get<GameManager>("GameMan").lives);
     }
 
     [Fact]
@@ -202,6 +203,16 @@ public class GameTests
         Vector3 at = player.position;
         Host.Run(0.2f);
         Near(at + new Vector3(0.8f, 0, 0), player.position);
+    }
+
+    [Fact]
+    public void TipPlateTipsTheSnakeOntoItsTilesNextFace()
+    {
+        World.NewGame();
+        var player = World.Place(2, 4);
+        Host.Run(0.3f);
+        Near(new Vector3(0, 0, 1), player.up);
+        Assert.Equal(7f, player.position.z, 3);
     }
 
     [Fact]

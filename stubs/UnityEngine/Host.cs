@@ -57,11 +57,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            foreach (var b in Live().Where(b => !b.started))
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            Each("Start");
             Time.deltaTime = Time.fixedDeltaTime;
             for (fixedTime += Time.fixedDeltaTime * Time.timeScale; fixedTime > Time.fixedDeltaTime - 1e-4f; fixedTime -= Time.fixedDeltaTime)
             {
@@ -106,15 +102,13 @@ namespace UnityEngine
         // Finds inactive objects too.
         public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
 
-        static IEnumerable<MonoBehaviour> Live()
-        {
-            return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).Where(b => b.live);
-        }
-
+        // Each live behaviour that has started, or with Start, each that has not.
         static void Each(string message)
         {
-            foreach (var b in Live().Where(b => b.started))
+            var all = objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList());
+            foreach (var b in all.Where(b => b.live && b.started != (message == "Start")))
             {
+                b.started = true;
                 Call(b, message);
             }
         }
