@@ -27,9 +27,10 @@ public static class Program
             }
             GameObject target = words.Length > 1 ? Host.Find(words[1]) : null;
             KeyCode key;
-            if (words[0] == "wait" && words.Length == 2)
+            float seconds;
+            if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
             {
-                int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime);
+                int frames = (int)Math.Round(seconds / Time.fixedDeltaTime);
                 for (int i = 0; i < frames && !quit; i++)
                 {
                     Host.Frame();

@@ -43,6 +43,7 @@ namespace UnityEngine
                 Remove(root);
             }
             loading = true;
+            pending = null;
             scene = index;
             int first = objects.Count;
             Scenes[index]();
@@ -79,9 +80,7 @@ namespace UnityEngine
             up.Clear();
             if (pending != null)
             {
-                int index = pending.Value;
-                pending = null;
-                Load(index);
+                Load(pending.Value);
             }
         }
 
@@ -205,17 +204,17 @@ namespace UnityEngine
                 return false;
             }
             var parameters = method.GetParameters();
-            if (parameters.Length == 1 && value != null && !parameters[0].ParameterType.IsInstanceOfType(value))
-            {
-                value = Convert.ChangeType(value, parameters[0].ParameterType, CultureInfo.InvariantCulture);
-            }
             try
             {
+                if (parameters.Length == 1 && value != null && !parameters[0].ParameterType.IsInstanceOfType(value))
+                {
+                    value = Convert.ChangeType(value, parameters[0].ParameterType, CultureInfo.InvariantCulture);
+                }
                 method.Invoke(b, parameters.Length == 0 ? null : new[] { value });
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.Log(e.InnerException);
+                Debug.Log(e.InnerException ?? e);
             }
             return true;
         }
