@@ -23,14 +23,17 @@ public class PlayerHudText : MonoBehaviour
             gameObject.SetActive(false);
         }
 
-        transform.LookAt(-CamToLookAt.transform.position);
+        // Faces away from the camera along its line of sight, so the text reads the right way round.
+        transform.LookAt(2 * transform.position - CamToLookAt.transform.position);
 
-        // Moves a fixed share toward clear each frame, so the fade slows down as it goes.
-        Number.color = Color.Lerp(Number.color, Color.clear, 1.0f * Time.deltaTime);
+        // Fades from the starting colour to clear over one second.
+        fadeVal += Time.deltaTime;
+        Number.color = Color.Lerp(startColor, Color.clear, fadeVal);
     }
 
     void OnEnable()
     {
         Number.color = startColor;
+        fadeVal = 0;
     }
 }

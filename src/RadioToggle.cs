@@ -50,7 +50,7 @@ public class RadioToggle : MonoBehaviour
         else if (active == false)
         {
             AudioManager.Instance.StopRadio();
-            // Stopping the radio leaves the button canvas as it is and only clears the busy flag.
+            btnGroup.enabled = false;
             InteractiveObject.busy = false;
         }
     }

@@ -53,6 +53,8 @@ public class GameTests
         Assert.Equal("10", World.Get<Text>("ScoreText").text);
         Assert.True(Host.Find("Points00").activeSelf);
         Assert.Equal("+10", World.Get<TextMesh>("Points00").text);
+        var text = Host.Find("Points00").transform;
+        Near((text.position - Host.Find("Camera").transform.position).normalized, text.forward);
         World.Get<CubeTile1>("Tile00").CheckCubeHitAndUpdateScore();
         Assert.Equal(10, gameMan.score);
         Host.Run(3.5f);
@@ -223,6 +225,9 @@ public class GameTests
         var volume = Host.Find("LevelMechanics").transform;
         Near(new Vector3(6, 1, 6), volume.localScale);
         var level = World.Get<Level>("Level");
+        var mechanics = World.Get<LevelMechanics>("LevelMechanics");
+        mechanics.enabled = false;
+        mechanics.enabled = true;
         level.transform.position = new Vector3(1, 2, 3);
         Game.ActiveLevel = level;
         Near(new Vector3(1, 2, 3), volume.position);

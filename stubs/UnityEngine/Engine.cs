@@ -139,19 +139,6 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text;
-        byte r, g, b, a;
-
-        // Kept in 8 bits a channel, as the text's vertex colours are, so a fade ends at zero.
-        public Color color
-        {
-            get { return new Color(r / 255f, g / 255f, b / 255f, a / 255f); }
-            set
-            {
-                r = (byte)(value.r * 255);
-                g = (byte)(value.g * 255);
-                b = (byte)(value.b * 255);
-                a = (byte)(value.a * 255);
-            }
-        }
+        public Color color;
     }
 }

@@ -10,7 +10,6 @@ namespace Valvavan.SnakeGame3d
         // Use this for initialization
         void Start()
         {
-            Game.OnLevelChanged += OnLevelChanged;
         }
 
         // Update is called once per frame
@@ -38,7 +37,7 @@ namespace Valvavan.SnakeGame3d
 
         void OnEnable()
         {
-            UnsubscribeEvents();
+            Game.OnLevelChanged += OnLevelChanged;
         }
 
         void UnsubscribeEvents()
