@@ -104,8 +104,7 @@ public class OverworldManager : MonoBehaviour
     {
         // Alpha is read before the tween starts, so the scene only loads on a call made once the
         // image is already at least 0.9 opaque.
-        Image currentFadeGraphic = fadeGraphic.GetComponent<Image>();
-        float currentAlpha = currentFadeGraphic.color.a;
+        float currentAlpha = fadeGraphic.color.a;
 
         fadeGraphic.DOFade(1, fadSpd);
 

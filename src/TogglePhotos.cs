@@ -24,7 +24,7 @@ public class TogglePhotos : MonoBehaviour
         btn.SetActive(false);
         active = false;
         // The index i must be within the bounds of imageTexture, or Start throws an exception.
-        activImage.GetComponent<Image>().sprite = imageTexture[i];
+        activImage.sprite = imageTexture[i];
     }
 
     void Update()
