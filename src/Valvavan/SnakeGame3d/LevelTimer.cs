@@ -45,7 +45,7 @@ namespace Valvavan.SnakeGame3d
         {
             // Counts down in seconds of scaled time, so a slowdown below 1 also slows the
             // countdown.
-            actualTimeLeft -= (1 * Time.deltaTime);
+            actualTimeLeft -= Time.deltaTime;
 
             updateTime();
 

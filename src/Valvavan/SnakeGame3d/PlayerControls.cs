@@ -63,12 +63,12 @@ namespace Valvavan.SnakeGame3d
 
         void OnEnable()
         {
-            UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnLevelFinishedLoading;
+            SceneManager.sceneLoaded += OnLevelFinishedLoading;
         }
 
         void OnDisable()
         {
-            UnityEngine.SceneManagement.SceneManager.sceneLoaded -= OnLevelFinishedLoading;
+            SceneManager.sceneLoaded -= OnLevelFinishedLoading;
         }
 
 
