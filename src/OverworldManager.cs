@@ -20,8 +20,8 @@ public class OverworldManager : MonoBehaviour
     public GameObject startBTN;
     public GameObject exploreBTN;
 
-    private float wTime;
-    private WaitForSeconds w;
+    private float waitTime;
+    private WaitForSeconds wait;
 
     public bool look;
 
@@ -63,10 +63,10 @@ public class OverworldManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        wTime = 2.5f;
+        waitTime = 2.5f;
 
         // Built once and reused for every wait.
-        w = new WaitForSeconds(wTime);
+        wait = new WaitForSeconds(waitTime);
 
         startBTN.SetActive(false);
         exploreBTN.SetActive(false);
@@ -93,7 +93,7 @@ public class OverworldManager : MonoBehaviour
         {
             StateManager.OnFadeIn();
             Explore();
-            yield return w;
+            yield return wait;
             radioTransform.SendMessage("Activate");
             initScene = false;
             StopCoroutine("StartScene");
@@ -160,7 +160,7 @@ public class OverworldManager : MonoBehaviour
             cam.transform.position = Vector3.Lerp(cam.transform.position, endPos.position, lerpScaleTime / 8);
 
             // stop lerp
-            if (lerpScaleTime >= 1)
+            if (lerpScaleTime >= lerpTime)
             {
                 look = false;
             }
